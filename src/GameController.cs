@@ -235,17 +235,17 @@ public class GameController : MonoBehaviour
     {
         get
         {
-            return 888888888;
+            return _gold;
         }
         set
         {
             if (value != _gold)
             {
-                // A gold rise of exactly 1 while the start window is hidden also adds 1 to
-                // maxScore.
+                // A gold rise of exactly 1 while the start window is hidden (a coin in a run) also
+                // adds 1 to maxGold.
                 if (value > _gold && !UIController.instance.startWindows.gameObject.activeInHierarchy && (value - _gold) == 1)
                 {
-                    maxScore++;
+                    maxGold++;
                 }
                 UIController.instance.shopGold.text = value.ToString();
                 PlayerPrefs.SetInt("gold", value);

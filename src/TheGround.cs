@@ -55,11 +55,17 @@ public class TheGround : MonoBehaviour,IPool
     }
     public static void CreateTheGround(Vector3 pos, int index,bool notReStart)//创建方块
     {
-        GameObject theGroundChild = Instantiate(ResManage.theGround[index]);
-        TheGround asd = theGroundChild.AddComponent<TheGround>();
-        asd.theGroundNum = index;
-        theGroundChild.transform.parent = GameController.instance.theGroundController;
-        theGroundChild.transform.localPosition = pos;
+        //先从内存池取出 没有时再创建
+        TheGround asd = MemoryPool.OutMemoryPool<TheGround>(index, GameController.instance.theGroundController);
+        if (asd == null)
+        {
+            GameObject theGroundChild = Instantiate(ResManage.theGround[index]);
+            asd = theGroundChild.AddComponent<TheGround>();
+            asd.theGroundNum = index;
+            theGroundChild.transform.parent = GameController.instance.theGroundController;
+        }
+        asd.canCreateTheGround = true;
+        asd.transform.localPosition = pos;
         if (notReStart)
         {
             createList.Remove(index);

@@ -803,18 +803,17 @@ public class UIController : MonoBehaviour {
         PlayerPrefs.SetString("bRemoveAdsStrSDK", "true");
         // When the stored day stamp differs from the one built from today, gift progress starts
         // over at level 0 with no elapsed time.
-        if(PlayerPrefs.GetInt("Date") != (System.DateTime.Now.Day * 100 + System.DateTime.Now.Day))
+        if(PlayerPrefs.GetInt("Date") != (System.DateTime.Now.Month * 100 + System.DateTime.Now.Day))
         {
             giftLV = 0;
             giftTime = 0;
-            PlayerPrefs.SetInt("Date", System.DateTime.Now.Day * 100 + System.DateTime.Now.Day);
+            PlayerPrefs.SetInt("Date", System.DateTime.Now.Month * 100 + System.DateTime.Now.Day);
         }
         else
         {
-            // giftTime is restored before giftLV. Its unlock check therefore compares against the
-            // giftNeedTime that is current at that moment, not the restored level's.
-            giftTime = PlayerPrefs.GetInt("giftTime");
+            // giftLV is restored first, so giftTime's unlock check uses the restored level's wait.
             giftLV = PlayerPrefs.GetInt("giftLV");
+            giftTime = PlayerPrefs.GetInt("giftTime");
         }
         // Bumps the count by one so the setter runs even if the loaded value equals the field's
         // starting 0. This draws the countdown text right away.
@@ -1083,6 +1082,8 @@ public class UIController : MonoBehaviour {
         GameController.instance.totalScore += GameController.instance.score;
         _ScoreList.Add(GameController.instance.score);
         ScoreList = _ScoreList;
+        GameController.startScore = GameController.instance.score;    //分数转为经验
+        GameController.isAddEX = true;
         Time.timeScale = 1;
         ADSHome();
     }
