@@ -23,7 +23,7 @@ namespace UnityEngine
         internal static bool makingAssets;
         internal static bool sceneToLoad;
         public static double time { get; private set; }
-        public static int frameCount { get; private set; }
+        static int frameCount;
 
         /// <summary>Builds scene 0; called at the start and for SceneManager.LoadScene(0).</summary>
         public static Action sceneBuilder;
@@ -227,7 +227,7 @@ namespace UnityEngine
         public static void Quit() { Engine.quit = true; }
     }
 
-    public enum SystemLanguage { English, Chinese, ChineseSimplified, ChineseTraditional, Unknown }
+    public enum SystemLanguage { English, ChineseSimplified, ChineseTraditional }
 
     public static class Screen
     {
@@ -255,17 +255,11 @@ namespace UnityEngine
         static System.Random random = new System.Random();
         public static void InitState(int seed) { random = new System.Random(seed); }
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
     }
 
     public static class RenderSettings
     {
         public static Color fogColor;
-    }
-
-    public static class Debug
-    {
-        public static void Log(object message) { Console.WriteLine(message); }
     }
 
     /// <summary>Kept in memory, and in a file when the host names one (read at start, written on each change).</summary>
