@@ -24,6 +24,7 @@ namespace UnityEngine
         internal static bool sceneToLoad;
         public static double time { get; private set; }
         static int frameCount;
+        static bool inFrame;
 
         /// <summary>Builds scene 0; called at the start and for SceneManager.LoadScene(0).</summary>
         public static Action sceneBuilder;
@@ -125,6 +126,7 @@ namespace UnityEngine
         public static void Frame()
         {
             frameCount++;
+            inFrame = true;
             float dt = (Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : 1f / 60) * Time.timeScale;
             time += dt;
             Time.deltaTime = dt;
@@ -151,6 +153,7 @@ namespace UnityEngine
             coroutines.RemoveAll(co => co.done);
             DG.Tweening.Tweener.StepAll(dt);
             EndOfFrame();
+            inFrame = false;
         }
 
         static void EndOfFrame()
@@ -177,6 +180,7 @@ namespace UnityEngine
         }
 
         // Runs the coroutine to its next yield: null or a number waits a frame, WaitForSeconds that much game time.
+        // Started by a command between frames, it waits past the frame that comes next, as a button's handler runs inside it.
         internal static void Step(Coroutine co)
         {
             try
@@ -189,7 +193,7 @@ namespace UnityEngine
                 Report(co.owner.GetType().Name + "." + co.name, e);
                 return;
             }
-            co.frame = frameCount + 1;
+            co.frame = frameCount + (inFrame ? 1 : 2);
             co.until = co.routine.Current is WaitForSeconds w ? time + w.seconds : 0;
         }
 

@@ -130,6 +130,7 @@ public class JobTests : GameTest
         Assert.Equal(130, Pref("skinPrice"));
         Assert.Equal(1, Pref("ShopSkincanuse3"));
         Assert.Equal(3, Pref("mySkinNum"));
+        Assert.Contains("Player/Player/Trail/Trail (0.00, 2.00, 0.00) inactive Trail0", Run("frames 3", "show Player"));
         Run("click UIController.SelectSkin 5");
         Assert.Equal("70", Shown("Canvas/Start/ShopGold"));
         Run("click UIController.SelectSkin 0");
