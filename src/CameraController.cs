@@ -17,10 +17,13 @@ public class CameraController : MonoBehaviour
     }
     void Update()
     {
+#if UNITY_EDITOR
+        // An editor shortcut that clears all saved progress.
         if (Input.GetKeyDown(KeyCode.S))
         {
             PlayerPrefs.DeleteAll();
         }
+#endif
     }
     void FixedUpdate()
     {

@@ -180,9 +180,8 @@ public class UIController : MonoBehaviour {
                     case 2: giftNeedTime = 20; break;
                     case 3: giftNeedTime = 30; break;
                     case 4: giftNeedTime = 60; break;
-                    // Levels above 4 keep whatever wait was set last, which is 60 minutes when the
-                    // levels are reached in order.
-                    default: break;
+                    // Levels above 4 wait 60 minutes too, even when loaded straight from level 0.
+                    default: giftNeedTime = 60; break;
                 }
                 PlayerPrefs.SetInt("giftLV", value);
                 _giftLV = value;
@@ -1352,6 +1351,8 @@ public class UIController : MonoBehaviour {
             timeindex++;
             if(timeindex == 10)
             {
+                // Ends exactly on the window, so the float steps leave no remainder.
+                windowsGrid.transform.localPosition = Vector3.left * index * Screen.width;
                 move = null;
                 break;
             }

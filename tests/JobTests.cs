@@ -197,7 +197,7 @@ public class JobTests : GameTest
     {
         Start();
         Assert.Equal(0.5f, UI.sensitivity);
-        Run("slide sensitivitySlider 0.9");
+        Run("slide sensitivitySlider 0.9", "key S");
         Start();
         Assert.Equal(0.9f, UI.sensitivity);
         Assert.Equal(0.9f, UI.sensitivitySlider.value);
@@ -216,7 +216,7 @@ public class JobTests : GameTest
         Assert.Equal(1, Pref("giftLV"));
         Assert.StartsWith("9:", Shown("Canvas/Start/Windows/Home/Gift/GiftCountDown/Time"));
 
-        // A level-2 gift restored on the same day still waits its 20 minutes; on a new day it starts over.
+        // A level-2 gift restored on the same day still waits its 20 minutes, a level-5 one 60; on a new day it starts over.
         PlayerPrefs.SetInt("giftLV", 2);
         PlayerPrefs.SetInt("giftTime", 400);
         PlayerPrefs.SetInt("Date", DateTime.Now.Month * 100 + DateTime.Now.Day);
@@ -224,6 +224,10 @@ public class JobTests : GameTest
         Assert.True(UI.GiftCountDown.gameObject.activeSelf);
         Assert.False(UI.getGift.gameObject.activeSelf);
         Assert.StartsWith("13:", Shown("Canvas/Start/Windows/Home/Gift/GiftCountDown/Time"));
+        PlayerPrefs.SetInt("giftLV", 5);
+        Start();
+        Assert.False(UI.getGift.gameObject.activeSelf);
+        Assert.StartsWith("53:", Shown("Canvas/Start/Windows/Home/Gift/GiftCountDown/Time"));
         PlayerPrefs.SetInt("Date", DateTime.Now.Month % 12 * 100 + 100 + DateTime.Now.Day);
         Start();
         Assert.StartsWith("2:", Shown("Canvas/Start/Windows/Home/Gift/GiftCountDown/Time"));
