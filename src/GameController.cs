@@ -72,8 +72,8 @@ public class GameController : MonoBehaviour
 
     public int reTheGroundNum;                            //复活时使用的地面
 
-    private IEnumerator iEr;                                   //复活倒计时
-    private IEnumerator IECSC;
+    private IEnumerator resurgenceCountDown;                   //复活倒计时
+    private IEnumerator changeSkyColor;
     #endregion
     #region 变量读取 / 赋值
     internal int customsLV
@@ -180,10 +180,10 @@ public class GameController : MonoBehaviour
                     value = 0;
 
                     //更换地板
-                    if (skyMaterial.color != ResManage.skyMaterials[theGroundNum / 10].color && IECSC == null)
+                    if (skyMaterial.color != ResManage.skyMaterials[theGroundNum / 10].color && changeSkyColor == null)
                     {
-                        IECSC = IEChangeSkyColor(theGroundNum / 10);
-                        StartCoroutine(IECSC);
+                        changeSkyColor = IEChangeSkyColor(theGroundNum / 10);
+                        StartCoroutine(changeSkyColor);
                     }
                     PlayerPrefs.SetInt("theGroundNum", theGroundNum);
                     reTheGroundNum = theGroundNum;
@@ -311,8 +311,8 @@ public class GameController : MonoBehaviour
         // 0.2 to 0.6 moves 0.01 per frame.
         Color sky = (ResManage.skyMaterials[index].color - skyMaterial.color) / 40;
         Color fog = (ResManage.skyMaterials[index].color - RenderSettings.fogColor) / 40;
-        Color ex = (ResManage.theGroundMaterial[index].color - UIController.instance.customsLV.color) / 40;
-        Color lexi = (ResManage.theGroundMaterial[index].color - UIController.instance.lastCustomsLV.color) / 40;
+        Color lv = (ResManage.theGroundMaterial[index].color - UIController.instance.customsLV.color) / 40;
+        Color lastLV = (ResManage.theGroundMaterial[index].color - UIController.instance.lastCustomsLV.color) / 40;
         Color exImage = (ResManage.theGroundMaterial[index].color - UIController.instance.customsEX.color) / 40;
         Color ground = (ResManage.theGroundMaterial[index].color - theGroundMaterial.color) / 40;
         int i = 0;
@@ -321,16 +321,16 @@ public class GameController : MonoBehaviour
             i++;
             skyMaterial.color += sky;
             RenderSettings.fogColor += fog;
-            UIController.instance.customsLV.color += lexi;
-            UIController.instance.lastCustomsLV.color += ex;
+            UIController.instance.customsLV.color += lv;
+            UIController.instance.lastCustomsLV.color += lastLV;
             UIController.instance.customsEX.color += exImage;
             theGroundMaterial.color += ground;
 
-            // Checked after adding, so exactly 40 increments are applied; clearing IECSC allows
-            // the next fade.
+            // Checked after adding, so exactly 40 increments are applied; clearing changeSkyColor
+            // allows the next fade.
             if (i >= 40)
             {
-                IECSC = null;
+                changeSkyColor = null;
                 break;
             }
             yield return 0;
@@ -456,7 +456,7 @@ public class GameController : MonoBehaviour
         }
     }
 
-    void ReadDate()
+    void ReadData()
     {
         // Missing keys read as 0. theGroundNum is loaded first because the colours index by it; LV
         // is loaded before myEx so ExLimit is set before myEx divides by it.
@@ -509,7 +509,7 @@ public class GameController : MonoBehaviour
     void Start()
     {
 
-        ReadDate();
+        ReadData();
         TheGround.GetCreateList();
         ChangeUI();
         // Lays four pieces one ground length apart from z = -10; the first uses the current
@@ -556,7 +556,7 @@ public class GameController : MonoBehaviour
         if (Player.instance.transform.position.z - theGroundController.position.z - scoredir >= TheGround.extent / 4f)   //每地面大小除以4加一次分数
         {
             score++;
-            scoredir += (int)TheGround.extent / 4;
+            scoredir += TheGround.extent / 4;
         }
         //改变关卡等级
         if (Player.instance.transform.position.z - theGroundController.position.z - customsdir >= TheGround.extent / 40f)
@@ -607,8 +607,8 @@ public class GameController : MonoBehaviour
 
             UIController.instance.reStartWindows.gameObject.SetActive(true);       //复活框
 
-            iEr = IEResurgence();        //复活倒计时银屏
-            StartCoroutine(iEr);
+            resurgenceCountDown = IEResurgence();        //复活倒计时银屏
+            StartCoroutine(resurgenceCountDown);
             // The 5-second slide matches the five countdown beeps; if the window is still open
             // when it ends, the revive counts as declined.
             UIController.instance.waterPos.DOMove(UIController.instance.waterDown.position, 5f, false)
@@ -652,7 +652,7 @@ public class GameController : MonoBehaviour
     {
         if (yes)           //复活
         {
-            StopCoroutine(iEr);   //停止倒计时
+            StopCoroutine(resurgenceCountDown);   //停止倒计时
             AdsManager.HideBanner();
             AdsManager.ShowRewardAds();
         }
