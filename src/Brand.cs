@@ -12,7 +12,7 @@ public class Brand : MonoBehaviour {
 			// Created from Resources on first access and parented under the ground controller.
 			if (_instance == null)
 			{
-				GameObject obj = Instantiate(Resources.Load<GameObject>("Brand")) as GameObject;
+				GameObject obj = Instantiate(Resources.Load<GameObject>("Brand"));
 				obj.name = "Brand";
 				obj.transform.parent = GameController.instance.theGroundController;
 				_instance = obj.AddComponent<Brand>();

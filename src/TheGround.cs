@@ -56,24 +56,24 @@ public class TheGround : MonoBehaviour,IPool
     public static void CreateTheGround(Vector3 pos, int index,bool notReStart)//创建方块
     {
         //先从内存池取出 没有时再创建
-        TheGround asd = MemoryPool.OutMemoryPool<TheGround>(index, GameController.instance.theGroundController);
-        if (asd == null)
+        TheGround ground = MemoryPool.OutMemoryPool<TheGround>(index, GameController.instance.theGroundController);
+        if (ground == null)
         {
             GameObject theGroundChild = Instantiate(ResManage.theGround[index]);
-            asd = theGroundChild.AddComponent<TheGround>();
-            asd.theGroundNum = index;
+            ground = theGroundChild.AddComponent<TheGround>();
+            ground.theGroundNum = index;
             theGroundChild.transform.parent = GameController.instance.theGroundController;
         }
-        asd.canCreateTheGround = true;
-        asd.transform.localPosition = pos;
+        ground.canCreateTheGround = true;
+        ground.transform.localPosition = pos;
         if (notReStart)
         {
             createList.Remove(index);
-            theGroundlist.Add(asd);
+            theGroundlist.Add(ground);
         }
         else
         {
-            asd.canCreateTheGround = false;
+            ground.canCreateTheGround = false;
         }
     }
     internal void DesTheGround()//从对象池移除方块
