@@ -231,12 +231,12 @@ public class UIController : MonoBehaviour {
         s1.pointColor = new Color(0 / 255.0f, 200 / 255.0f, 255 / 255.0f, 255 / 255.0f);
         // The y axis never goes below 20. Zero marks an unused slot, so plotting stops at the
         // first zero. Example: scores 5, 30, 0 plot (1,5) and (2,30) with an axis max of 30.
-        int maxIndex = 20;
+        int maxValue = 20;
         for (int h = 0; h < ScoreList.Count; h++)
         {
-            if (ScoreList[h] > maxIndex)
+            if (ScoreList[h] > maxValue)
             {
-                maxIndex = ScoreList[h];
+                maxValue = ScoreList[h];
             }
             if (ScoreList[h] == 0)
             {
@@ -244,7 +244,7 @@ public class UIController : MonoBehaviour {
             }
             pointValues.Add(new Vector2(h + 1, ScoreList[h]));
         }
-        LineGraph.yAxis.AxisMaxValue = maxIndex;
+        LineGraph.yAxis.AxisMaxValue = maxValue;
         s1.pointValues = pointValues;
     }
     /// <summary>
@@ -658,7 +658,7 @@ public class UIController : MonoBehaviour {
                     trail.transform.localPosition = Vector3.zero;
                     trail.transform.localEulerAngles = Vector3.zero;
                     trail.transform.localScale = scale;
-                    trail.transform.gameObject.SetActive(true);
+                    trail.SetActive(true);
                 }
             }
             for (int j = 0; j < Player.instance.transform.FindChild("Player").childCount; j++)
@@ -1117,24 +1117,24 @@ public class UIController : MonoBehaviour {
     }
     public void Achievement()
     {
-        int count = 0;
+        int skinCount = 0;
         // Counts owned skins and trails for the achievement report.
         for (int i = 0; i < skinArray.Length; i++)
         {
             if (skinArray[i].canuse != 0)
             {
-                count++;
+                skinCount++;
             }
         }
-        int count2 = 0;
+        int trailCount = 0;
         for (int i = 0; i < TrailArray.Length; i++)
         {
             if (TrailArray[i].canuse != 0)
             {
-                count2++;
+                trailCount++;
             }
         }
-        AddAchievement.GetAchievement(GameController.instance.totalScore, GameController.instance.gameNum, GameController.instance.dayNum, count, count2);
+        AddAchievement.GetAchievement(GameController.instance.totalScore, GameController.instance.gameNum, GameController.instance.dayNum, skinCount, trailCount);
         GameManager.ShowAchievementsRequested();
     }
     /// <summary>
