@@ -3,8 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job, as the player sees it or as it is saved.</summary>
-public class JobTests : GameTest
+/// <summary>One test for each thing the player does, as the player sees it or as it is saved.</summary>
+public class PlayTests : GameTest
 {
     [Fact]
     public void MenuShowsSavedProgress()
